@@ -678,7 +678,7 @@ public class GamePlay : MonoBehaviour {
         }
     }
     /**
-     * Search all Point online
+     * Search all Point online. An empty board counts as found, so it is never swapped.
      * */
     bool IsSearchAllItem(bool isShowSelection = true)
     {
@@ -707,7 +707,7 @@ public class GamePlay : MonoBehaviour {
                 }
             }
         }
-        return false;
+        return countItem == 0;
     }
     /**
      * <summary>
