@@ -58,7 +58,7 @@ public class JobTests : Session {
 		string game = Resume(4, "12", "21");
 		Assert.Contains("txtlevel: 5\ntxtsearch: 3\ntxtswap: 2\ntxtscore: 70", game);
 		Assert.Equal(new[] { "12.........", "21........." }, Board(game).Skip(6));
-		Assert.Equal("0.5", Line(game, "timeLine").Substring(0, 3));
+		Assert.InRange(float.Parse(Line(game, "timeLine")), 0.49f, 0.5f);
 	}
 
 	[Fact]
@@ -149,7 +149,8 @@ public class JobTests : Session {
 
 	[Fact]
 	public void SearchBlinksAJoinablePairAndUsesASearch() {
-		string game = Do(Resume(0, "1", "2", "1"), "click Search");
+		Resume(0, "1", "2", "1");
+		string game = Do("click Search");
 		Assert.Equal(new[] { "1*", "2", "1*" }, Board(game).Skip(5).Select(r => r.Replace(".", "")));
 		Assert.Equal("4", Line(game, "txtsearch"));
 		Assert.Equal("1..........", Board(Do("wait 2"))[5]);

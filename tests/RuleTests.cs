@@ -60,7 +60,8 @@ public class RuleTests : Session {
 	[Fact]
 	public void SearchWithoutAJoinablePairSwapsAndWithNoneLeftDoesNothing() {
 		PlayerPrefs.SetInt("Search", 1);
-		string game = Do(Resume(0, "12", "21"), "click Search");
+		Resume(0, "12", "21");
+		string game = Do("click Search");
 		Assert.Equal("1", Line(game, "txtsearch"));
 		Assert.Equal("4", Line(game, "txtswap"));
 		Assert.DoesNotContain("*", string.Concat(Board(game)));
