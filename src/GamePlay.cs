@@ -241,8 +241,8 @@ public class GamePlay : MonoBehaviour {
                 int value = curLevel.map[i][j];
                 if (value >= 0)
                 {
-                    int x = Random.Range(1,curLevel.row-2);
-                    int y = Random.Range(1,curLevel.col-2);
+                    int x = Random.Range(1,curLevel.row-1);
+                    int y = Random.Range(1,curLevel.col-1);
                     curLevel.map[i][j] = curLevel.map[x][y];
                     curLevel.map[x][y] = value;
                 }
@@ -483,9 +483,12 @@ public class GamePlay : MonoBehaviour {
     {
         int pLevel = PlayerPrefs.GetInt("BestPassLevel");
         int pScore = PlayerPrefs.GetInt("BestScore");
-        if(pLevel < curLevel.level || pScore < hudGame.score)
+        if(pLevel < curLevel.level)
         {
             PlayerPrefs.SetInt("BestPassLevel",curLevel.level);
+        }
+        if(pScore < hudGame.score)
+        {
             PlayerPrefs.SetInt("BestScore",hudGame.score);
         }
     }

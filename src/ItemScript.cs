@@ -33,10 +33,12 @@ public class ItemScript : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// isPressed ignores repeat presses until OnClick clears it.
+	/// isPressed ignores repeat presses until the release or OnClick clears it.
 	/// </summary>
-	void OnPress(){
-		if(isPressed)
+	void OnPress(bool isDown){
+		if(!isDown)
+			isPressed= false;
+		if(isPressed || !isDown)
 			return;
 		isPressed= true;
 
