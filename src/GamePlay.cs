@@ -787,8 +787,8 @@ public class GamePlay : MonoBehaviour {
                     if(pos1.x == -1)
                     {
                         pos1 = new Vector2(x,y);
-                        int aaa = Random.Range(0,5);
-                        y = y+aaa/2;
+                        int skip = Random.Range(0,5);
+                        y = y+skip/2;
                     }
                     else if(pos2.x == -1)
                     {

@@ -57,10 +57,10 @@ public class ItemScript : MonoBehaviour {
 	/// on z and is removed after one second.
 	/// </summary>
 	public void DestroyMe(){
-		GameObject bud = Instantiate(effectPrefab, transform.position, Quaternion.identity) as GameObject;
-		bud.transform.parent = transform.parent;
-		bud.transform.localPosition = transform.localPosition + new Vector3(0, 0, -1);
-		Destroy(bud, 1.0f);
+		GameObject effect = Instantiate(effectPrefab, transform.position, Quaternion.identity) as GameObject;
+		effect.transform.parent = transform.parent;
+		effect.transform.localPosition = transform.localPosition + new Vector3(0, 0, -1);
+		Destroy(effect, 1.0f);
 		Destroy(this.gameObject);
 	}
 
