@@ -1050,7 +1050,7 @@ public class GamePlay : MonoBehaviour {
     {
 	    if (y1 == y2 && !isNote)
         {
-            if(curLevel.map[x][y1] > -1)
+            if(curLevel.map[x][y1] > DEFAULT_MIN)
                 return false;
             return true;
 	    }
@@ -1063,7 +1063,7 @@ public class GamePlay : MonoBehaviour {
 	    }
 	    for (int i = my1; i <= my2; i++)
         {
-		    if (curLevel.map[x][i] > -1) return false;
+		    if (curLevel.map[x][i] > DEFAULT_MIN) return false;
 	    }
 	    return true;
     }
@@ -1075,7 +1075,7 @@ public class GamePlay : MonoBehaviour {
     {
 	    if (x1 == x2 && !isNote)
         {
-            if(curLevel.map[x1][y] > -1)
+            if(curLevel.map[x1][y] > DEFAULT_MIN)
                 return false;
             return true;
 	    }
@@ -1088,7 +1088,7 @@ public class GamePlay : MonoBehaviour {
 	    }
 	    for (int i = mx1; i <= mx2; i++)
         {
-		    if (curLevel.map[i][y] > -1) return false;
+		    if (curLevel.map[i][y] > DEFAULT_MIN) return false;
 	    }
 	    return true;
     }
