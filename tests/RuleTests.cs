@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules that the jobs rest on, on chosen boards; '9' tiles only block.
+/// The rules that play rests on, on chosen boards; '9' tiles only block.
 /// </summary>
 public class RuleTests : Session {
 	[Theory]

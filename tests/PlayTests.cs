@@ -3,9 +3,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job of the design's list, played through the player.
+/// One test for each thing a player does, played through the player's commands.
 /// </summary>
-public class JobTests : Session {
+public class PlayTests : Session {
 	[Fact]
 	public void StartUpFillsTheBarShowsTheStartAppAdAndOpensTheMenu() {
 		Assert.Equal("0.5", Line(Do("wait 1.5"), "progressBar"));
